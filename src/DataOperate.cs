@@ -1,0 +1,24 @@
+using System.Threading;
+namespace TorsaZa
+{
+    class DataOperate
+    {
+        private int runTime = 10;
+        public DataOperate(int time)
+        {
+            runTime = time;
+        }
+        /// <summary>
+        /// Blocks the calling thread for about runTime seconds, so call it from the worker's
+        /// background thread. For example, i = 3 reports 30.
+        /// </summary>
+        public void operating(System.ComponentModel.BackgroundWorker worker)
+        {
+            for (int i = 0; i < runTime; i++)
+            {
+                Thread.Sleep(1000);
+                worker.ReportProgress(i * 100 / 10);
+            }
+        }
+    }
+}
