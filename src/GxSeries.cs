@@ -721,7 +721,7 @@ namespace TorsaZa
             // The frame is addressed to mGroupAddress. deviceAddress is only stored in
             // mDeviceAddress and range-checked.
             commandData[byteIndex++] = (byte)mGroupAddress;
-            commandData[byteIndex++] = WRITE_REGISTERS;
+            commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, sizeOfRegister, out register1, out register2);
             commandData[byteIndex++] = register1;
@@ -1068,7 +1068,7 @@ namespace TorsaZa
 
             int byteIndex = 0;
             commandData[byteIndex++] = (byte)mGroupAddress;
-            commandData[byteIndex++] = WRITE_REGISTERS;
+            commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_RUN_MODE_REG, out register1, out register2);
             commandData[byteIndex++] = register1;
@@ -1417,7 +1417,7 @@ namespace TorsaZa
 
             int byteIndex = 0;
             commandData[byteIndex++] = (byte)mGroupAddress;
-            commandData[byteIndex++] = WRITE_REGISTERS;
+            commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_START_REG + address, out register1, out register2);
             commandData[byteIndex++] = register1;
@@ -1494,7 +1494,7 @@ namespace TorsaZa
 
             int byteIndex = 0;
             commandData[byteIndex++] = (byte)mGroupAddress;
-            commandData[byteIndex++] = WRITE_REGISTERS;
+            commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_START_REG + address, out register1, out register2);
             commandData[byteIndex++] = register1;
@@ -1572,7 +1572,7 @@ namespace TorsaZa
 
             int byteIndex = 0;
             commandData[byteIndex++] = (byte)mGroupAddress;
-            commandData[byteIndex++] = WRITE_REGISTERS;
+            commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_START_REG + address, out register1, out register2);
             commandData[byteIndex++] = register1;
@@ -1615,7 +1615,7 @@ namespace TorsaZa
 
             int byteIndex = 0;
             commandData[byteIndex++] = (byte)mGroupAddress;
-            commandData[byteIndex++] = WRITE_REGISTERS;
+            commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_START_REG + address, out register1, out register2);
             commandData[byteIndex++] = register1;

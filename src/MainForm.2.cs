@@ -13,7 +13,6 @@ using TorsaZa.Properties;
 
 #region COM Interop
 using Excel = Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 #endregion
 

@@ -511,7 +511,7 @@ namespace TorsaZa {
             }
         }
 
-        private bool serialPortCommunicateWithRetry(byte[] buffer, bool needReply, int maxRetries = 3) {
+        private bool serialPortCommunicateWithRetry(byte[] buffer, bool needReply = true, int maxRetries = 3) {
             if (!serialPort.IsOpen)
                 return false;
             if (buffer == null)
@@ -652,7 +652,7 @@ namespace TorsaZa {
                 versionStr = String.Format("{0}.{1}.{2}", strArray[0], strArray[1], strArray[2]);
             }
             string strText = String.Format("{0}{1}{2} V{3}{4}{5}",
-                Properties.Resources.SyrivikPumpDriverUnitUtility, strLineEnd,
+                Properties.Resources.CalraNixDriverUnitUtility, strLineEnd,
                 Properties.Resources.SoftwareVersion, versionStr, strLineEnd,
                 Properties.Resources.CopyrightInfo);
             MessageBoxEx.Show(this, strText, Properties.Resources.HelpInfo, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using static TorsaZa.GlobalUsage;
 
 namespace TorsaZa {
     public partial class MainForm : Form {

@@ -146,11 +146,11 @@ namespace TorsaZa
             try
             {
                 // Any register value other than the clockwise one maps to direction 1.
-                BasePump.RunDirection runDir = (BasePump.RunDirection)((parameter.runDirection == selectedPump.mModbusRegValueDirCW) ? 0 : 1);
+                BasePump.RunDirection runDir = (BasePump.RunDirection)(((int)parameter.runDirection == selectedPump.mModbusRegValueDirCW) ? 0 : 1);
                 if (AppSettings.mRunMode == AppSettings.RunMode.Continuous) 
                 {
-                    comboBoxContModePumpHead.SelectedIndex = parameter.pumpHeadType - GxSeriesSettings.mPumpHeadModbusRegValOffset;
-                    comboBoxContModeTubing.SelectedIndex = parameter.tubingType - GxSeriesSettings.mTubingModbusRegValOffset;
+                    comboBoxContModePumpHead.SelectedIndex = (int)parameter.pumpHeadType - GxSeriesSettings.mPumpHeadModbusRegValOffset;
+                    comboBoxContModeTubing.SelectedIndex = (int)parameter.tubingType - GxSeriesSettings.mTubingModbusRegValOffset;
 
                     if (AppSettings.mVelCtrlType == AppSettings.VelocityType.FlowRate) {
                         // Flow rate value, unit
@@ -168,8 +168,8 @@ namespace TorsaZa
 
                     updateContModeRunDirection((int)runDir);
                 } else if (AppSettings.mRunMode == AppSettings.RunMode.Timed) {
-                    comboBoxTimedModePumpHead.SelectedIndex = parameter.pumpHeadType - GxSeriesSettings.mPumpHeadModbusRegValOffset;
-                    comboBoxTimedModeTubing.SelectedIndex = parameter.tubingType - GxSeriesSettings.mTubingModbusRegValOffset;
+                    comboBoxTimedModePumpHead.SelectedIndex = (int)parameter.pumpHeadType - GxSeriesSettings.mPumpHeadModbusRegValOffset;
+                    comboBoxTimedModeTubing.SelectedIndex = (int)parameter.tubingType - GxSeriesSettings.mTubingModbusRegValOffset;
 
                     if (AppSettings.mVelCtrlType == AppSettings.VelocityType.FlowRate) {
                         numTimedModeFlowRateValue.DecimalPlaces = getValueDecimalPosition(parameter.flowRateValue);
@@ -196,8 +196,8 @@ namespace TorsaZa
                 } else if (AppSettings.mRunMode == AppSettings.RunMode.Quantitative) {
                     numQuantModeSchemeNum.Value = Convert.ToDecimal(parameter.recipeId);  // Recipe ID
                     textQuantModeRecipeName.Text = parameter.recipeName;  // Recipe name
-                    comboBoxQuantModePumpHead.SelectedIndex = parameter.pumpHeadType - GxSeriesSettings.mPumpHeadModbusRegValOffset;
-                    comboBoxQuantModeTubing.SelectedIndex = parameter.tubingType - GxSeriesSettings.mTubingModbusRegValOffset;
+                    comboBoxQuantModePumpHead.SelectedIndex = (int)parameter.pumpHeadType - GxSeriesSettings.mPumpHeadModbusRegValOffset;
+                    comboBoxQuantModeTubing.SelectedIndex = (int)parameter.tubingType - GxSeriesSettings.mTubingModbusRegValOffset;
 
                     numQuantModeTargetVolumeValue.DecimalPlaces = getValueDecimalPosition(parameter.targetVolumeValue);
                     numQuantModeTargetVolumeValue.Value = Convert.ToDecimal(parameter.targetVolumeValue);

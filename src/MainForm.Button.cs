@@ -451,7 +451,7 @@ namespace TorsaZa
 
             while (true)
             {
-                successful = serialPortCommunicateWithRetry(buffer, true, SERIAL_TX_RETRY_TIMES);
+                successful = serialPortCommunicateWithRetry(buffer, true, scommRetriesDef);
                 if (successful)
                 {
                     selectedPump.parseSystemState(serialCommRxdBuf);
@@ -501,7 +501,7 @@ namespace TorsaZa
 
             while (true)
             {
-                successful = serialPortCommunicateWithRetry(buffer, true, SERIAL_TX_RETRY_TIMES);
+                successful = serialPortCommunicateWithRetry(buffer, true, scommRetriesDef);
                 if (successful)
                 {
                     selectedPump.parseSystemState(serialCommRxdBuf);
@@ -544,7 +544,7 @@ namespace TorsaZa
             byte[] buffer = selectedPump.readDigitalInputCommand(AppSettings.deviceAddress, selectedPump.systemStateCommandSize());
             while (true)
             {
-                successful = serialPortCommunicateWithRetry(buffer, true, SERIAL_TX_RETRY_TIMES);
+                successful = serialPortCommunicateWithRetry(buffer, true, scommRetriesDef);
                 if (successful)
                 {
                     int value = selectedPump.parseDigitalInputValue(serialCommRxdBuf);
@@ -587,11 +587,11 @@ namespace TorsaZa
             byte[] buffer = selectedPump.setAutoTestCommand(AppSettings.deviceAddress, 1);
             if (buffer != null)
             {
-                successful = serialPortCommunicateWithRetry(buffer, true, SERIAL_TX_RETRY_TIMES);
+                successful = serialPortCommunicateWithRetry(buffer, true, scommRetriesDef);
             }
 
             // The result of this send replaces the result of the send above.
-            successful = (buffer != null && serialPortCommunicateWithRetry(buffer, true, SERIAL_TX_RETRY_TIMES));
+            successful = (buffer != null && serialPortCommunicateWithRetry(buffer, true, scommRetriesDef));
             buffer = null;
             return successful;
         }
@@ -604,7 +604,7 @@ namespace TorsaZa
             do
             {
                 byte[] cmdAutoTestResult = selectedPump.readAutoTestResultCommand(AppSettings.deviceAddress);
-                bool ret = (cmdAutoTestResult != null) && serialPortCommunicateWithRetry(cmdAutoTestResult, true, SERIAL_TX_RETRY_TIMES);
+                bool ret = (cmdAutoTestResult != null) && serialPortCommunicateWithRetry(cmdAutoTestResult, true, scommRetriesDef);
                 cmdAutoTestResult = null;
                 if (ret)
                 {
@@ -659,7 +659,7 @@ namespace TorsaZa
             }
             while (true)
             {
-                successful = serialPortCommunicateWithRetry(buffer, true, SERIAL_TX_RETRY_TIMES);
+                successful = serialPortCommunicateWithRetry(buffer, true, scommRetriesDef);
                 if (successful)
                 {
                     double actualVoltage = 0;
@@ -721,14 +721,14 @@ namespace TorsaZa
             min2 = 0;
             sec2 = 0;
             byte[] buffer = selectedPump.readSystemDateTimeCommand(AppSettings.deviceAddress);
-            successful = serialPortCommunicateWithRetry(buffer, true, SERIAL_TX_RETRY_TIMES);
+            successful = serialPortCommunicateWithRetry(buffer, true, scommRetriesDef);
             if (successful)
             {
                 selectedPump.parseSystemDateTimeValue(serialCommRxdBuf, out year1, out month1, out day1, out hour1, out min1, out sec1);
             }
             while (true)
             {
-                successful = serialPortCommunicateWithRetry(buffer, true, SERIAL_TX_RETRY_TIMES);
+                successful = serialPortCommunicateWithRetry(buffer, true, scommRetriesDef);
                 if (successful)
                 {
                     selectedPump.parseSystemDateTimeValue(serialCommRxdBuf, out year2, out month2, out day2, out hour2, out min2, out sec2);

@@ -4,6 +4,7 @@ namespace TorsaZa
     {
 		#region Windows Forms Designer Generated Methods
 
+        private System.ComponentModel.IContainer components = null;
 	    private System.Windows.Forms.PictureBox pictureLogo;
         private System.Windows.Forms.GroupBox groupBoxRunLog;
         private System.Windows.Forms.TextBox txtRunLog2;

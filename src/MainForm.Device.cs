@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using TorsaZa.Properties;
 
 //
-using PumpId = TorsaZa.BasePump.PumpId;
-using MessageCode = TorsaZa.BasePump.MessageCode;
-using FlowRateUnit = TorsaZa.BasePump.FlowRateUnit;
 
 //
 namespace TorsaZa

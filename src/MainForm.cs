@@ -15,22 +15,13 @@ namespace TorsaZa
     public partial class MainForm : Form
     {
         /// <summary>
-        /// The buffer is passed by ref, so the handler may replace the caller's array as well as
-        /// change its contents.
-        /// </summary>
-        public delegate void updateHmiRunInfoDelegate(ref byte[] runInfoBuf);
-        /// <summary>
         /// All the update handlers start as null, and invoking one before it is assigned throws a
         /// NullReferenceException.
         /// </summary>
         public updateHmiRunInfoDelegate updateHmiRunInfoHandler = null;
-        public delegate void updateHmiLogTextDelegate(RichTextBox richTextBoxControl, String message, Color setColor);
         public updateHmiLogTextDelegate updateHmiLogTextHandler = null;
-        public delegate void updateMessageBoxDelegate(String message, Color textColor);
         public updateMessageBoxDelegate updateMessageBoxHandler = null;
-        public delegate void updateGDSeriesSysLogDelegate(string[] sysRecordRow, String[] sysViewColumnTitle);
         public updateGDSeriesSysLogDelegate updateGDSeriesSysLogHandler = null;
-        public delegate void updateComboBoxSelectedIndexDelegate(ComboBox cb, int selectedIndex);
         public updateComboBoxSelectedIndexDelegate updateComboBoxSelectedIndexHandler = null;
 
         public BackgroundWorker worker = null;

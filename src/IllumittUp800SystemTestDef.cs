@@ -1,0 +1,10 @@
+namespace TorsaZa
+{
+    /// <summary>
+    /// System test items of the UP800 board test.
+    /// </summary>
+    public enum IllumittUp800SystemTestDef
+    {
+        AnalogInput
+    }
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Linq;
+using TorsaZa;
+using Xunit;
+
+namespace TorsaZa.Tests
+{
+    public class ProtocolTests
+    {
+        [Fact]
+        public void GdRequestFrameEndsInItsModbusCrc()
+        {
+            // Read of register 0x0000, 10 registers, address 1: the frame Modbus documents as 01 03 00 00 00 0A C5 CD.
+            byte[] frame = GxSeries.instance().readRegisterCommand(1, 0, 10);
+            Assert.Equal(new byte[] { 0x01, 0x03, 0x00, 0x00, 0x00, 0x0A, 0xC5, 0xCD }, frame);
+        }
+
+        [Fact]
+        public void ReplyIsTakenOnlyWithItsCrc()
+        {
+            GxSeries pump = GxSeries.instance();
+            List<byte> good = Checksum.GetCrc16Full(new byte[] { 0x01, 0x03, 0x02, 0x12, 0x34 }, true).ToList();
+            Assert.True(pump.isReplyMessageValid(good));
+            List<byte> bad = new List<byte>(good);
+            bad[bad.Count - 1] ^= 0x01;
+            Assert.False(pump.isReplyMessageValid(bad));
+        }
+
+        [Fact]
+        public void FactoryMapsConfigNameToDriver()
+        {
+            Assert.Same(GxSeries.instance(), SimplePumpFactory.create("GD_Series"));
+            Assert.Same(dLSP501.instance(), SimplePumpFactory.create("dLSP501"));
+            Assert.Null(SimplePumpFactory.create("NoSuchSeries"));
+        }
+    }
+}
