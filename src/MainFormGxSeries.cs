@@ -618,9 +618,8 @@ namespace TorsaZa
         {
             scheduleRunStartDateTime = dateTimeGxSeriesScheduleStartTime.Value;
 
-            // Only the Milliseconds component of the difference is tested, not the whole span. A
-            // target in the past is rejected only when that component is positive.
-            if ((DateTime.Now - scheduleRunStartDateTime).Milliseconds > 0)
+            // A target in the past is rejected.
+            if ((DateTime.Now - scheduleRunStartDateTime).TotalMilliseconds > 0)
             {
                 MessageBoxEx.Show(this, Resources.DateTimeSetAheadOfCurrentDateTime, Resources.Information, MessageBoxButtons.OK);
                 return;
@@ -674,7 +673,7 @@ namespace TorsaZa
         {
             scheduleRunStopDateTime = dateTimeGxSeriesScheduleStopTime.Value;
 
-            if ((DateTime.Now - scheduleRunStopDateTime).Milliseconds > 0)
+            if ((DateTime.Now - scheduleRunStopDateTime).TotalMilliseconds > 0)
             {
                 MessageBoxEx.Show(this, Resources.DateTimeSetAheadOfCurrentDateTime, Resources.Information, MessageBoxButtons.OK);
                 return;
@@ -703,8 +702,8 @@ namespace TorsaZa
             TimeSpan startTimeSpan = DateTime.Now - dateTimeGxSeriesScheduleStartTime.Value;
             TimeSpan stopTimeSpan = DateTime.Now - dateTimeGxSeriesScheduleStopTime.Value;
 
-            if ((scheduleRunStartTimeSet && startTimeSpan.Milliseconds > 0)
-                || (scheduleRunStopTimeSet && stopTimeSpan.Milliseconds > 0))
+            if ((scheduleRunStartTimeSet && startTimeSpan.TotalMilliseconds > 0)
+                || (scheduleRunStopTimeSet && stopTimeSpan.TotalMilliseconds > 0))
             {
                 MessageBoxEx.Show(this, Resources.DateTimeSetAheadOfCurrentDateTime, Resources.Information, MessageBoxButtons.OK);
                 return;
@@ -759,7 +758,7 @@ namespace TorsaZa
             {
                 // Each item fires once, because its flag is cleared before the command is sent. A
                 // failed send is only logged and is not retried.
-                if ((DateTime.Now - scheduleRunStartDateTime).Milliseconds > 0)
+                if ((DateTime.Now - scheduleRunStartDateTime).TotalMilliseconds > 0)
                 {
                     scheduleRunStartTimeSet = false;
 
@@ -784,7 +783,7 @@ namespace TorsaZa
 
             if (scheduleRunStopTimeSet)
             {
-                if ((DateTime.Now - scheduleRunStopDateTime).Milliseconds > 0)
+                if ((DateTime.Now - scheduleRunStopDateTime).TotalMilliseconds > 0)
                 {
                     scheduleRunStopTimeSet = false;
 
