@@ -30,8 +30,12 @@ namespace TorsaZa.Tests
         /// <summary>The button that closes the next dialogs.</summary>
         public DialogResult Answer = DialogResult.OK;
 
-        /// <summary>Called on each file dialog with the dialog's form; sets a file name.</summary>
+        /// <summary>The file name typed into the next file dialogs.</summary>
         public string FileDialogPath;
+
+        /// <summary>Other dialogs seen, looked at before they are closed.</summary>
+        public readonly List<Form> Dialogs = new List<Form>();
+        public Action<Form> Inspect = f => { };
 
         private readonly Timer dialogTimer = new Timer { Interval = 50 };
 
@@ -78,7 +82,7 @@ namespace TorsaZa.Tests
                 {
                     Messages.Add((string)textField.GetValue(dialog));
                 }
-                else if (FileDialogPath != null && dialog is Form)
+                else if (FileDialogPath != null && dialog.GetType().Namespace == "System.Windows.Forms")
                 {
                     Control nameBox = AllControls(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
                     if (nameBox != null)
@@ -88,6 +92,11 @@ namespace TorsaZa.Tests
                         save.PerformClick();
                         continue;
                     }
+                }
+                else
+                {
+                    Dialogs.Add(dialog);
+                    Inspect(dialog);
                 }
                 dialog.DialogResult = Answer;
             }
