@@ -114,7 +114,7 @@ namespace TorsaZa
             float logoY = pageSize.Top - 60; // Logo 垂直位置
 
             // 加载并插入 Logo
-            iTextSharp.text.Image logo = iTextSharp.text.Image.GetInstance("CalraNixLogo.png");
+            iTextSharp.text.Image logo = iTextSharp.text.Image.GetInstance(Path.GetFullPath("CalraNixLogo.png"));
             logo.ScaleToFit(logoSize, logoSize); // 调整 Logo 大小
             logo.SetAbsolutePosition(logoX, logoY); // 设置 Logo 位置
             cb.AddImage(logo);
