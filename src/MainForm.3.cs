@@ -305,6 +305,21 @@ namespace TorsaZa {
                 serialPort.ReceivedBytesThreshold = 1;
                 serialPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(serialPortDataReceivedEvent);
                 serialPort.Open();
+                // Mono never raises DataReceived: poll for waiting bytes and hand them to the
+                // handler until this port closes.
+                if (Type.GetType("Mono.Runtime") != null) {
+                    SerialPort port = serialPort;
+                    new Thread(() => {
+                        try {
+                            while (port.IsOpen) {
+                                if (port.BytesToRead > 0)
+                                    serialPortDataReceivedEvent(port, null);
+                                Thread.Sleep(1);
+                            }
+                        } catch (Exception) {
+                        }
+                    }) { IsBackground = true }.Start();
+                }
                 btnOpenComPort.Text = Properties.Resources.CloseCommPort;
                 comPortOpened = true;
             } catch (Exception ex) {
