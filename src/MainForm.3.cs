@@ -302,12 +302,15 @@ namespace TorsaZa {
                 serialPort.ReadTimeout = 200;
                 // Raise DataReceived for every single byte. The handler itself waits for the
                 // stream to settle.
-                serialPort.ReceivedBytesThreshold = 1;
+                // Mono never raises DataReceived and its threshold setter throws
+                // NotImplementedException: there the open port is polled instead, below.
+                bool onMono = Type.GetType("Mono.Runtime") != null;
+                if (!onMono)
+                    serialPort.ReceivedBytesThreshold = 1;
                 serialPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(serialPortDataReceivedEvent);
                 serialPort.Open();
-                // Mono never raises DataReceived: poll for waiting bytes and hand them to the
-                // handler until this port closes.
-                if (Type.GetType("Mono.Runtime") != null) {
+                // Hand waiting bytes to the handler until this port closes.
+                if (onMono) {
                     SerialPort port = serialPort;
                     new Thread(() => {
                         try {
