@@ -499,7 +499,9 @@ namespace TorsaZa {
                     deviceCommunicating = true;
                     OutputCommandInfo("TXD", buffer, commDataVisibleInHmiLog);
                     // Flush bytes the handler did not consume while deviceCommunicating was false.
-                    serialPort.ReadExisting();
+                    // Mono's ReadExisting waits ReadTimeout and throws when nothing is waiting.
+                    if (serialPort.BytesToRead > 0)
+                        serialPort.ReadExisting();
                     serialPort.Write(buffer, 0, buffer.Length);
                     // Waits up to the timeout. The receive handler ends the wait early through
                     // stopCommTimeDelay once enough bytes are in.
