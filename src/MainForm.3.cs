@@ -302,9 +302,27 @@ namespace TorsaZa {
                 serialPort.ReadTimeout = 200;
                 // Raise DataReceived for every single byte. The handler itself waits for the
                 // stream to settle.
-                serialPort.ReceivedBytesThreshold = 1;
+                // Mono never raises DataReceived and its threshold setter throws
+                // NotImplementedException: there the open port is polled instead, below.
+                bool onMono = Type.GetType("Mono.Runtime") != null;
+                if (!onMono)
+                    serialPort.ReceivedBytesThreshold = 1;
                 serialPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(serialPortDataReceivedEvent);
                 serialPort.Open();
+                // Hand waiting bytes to the handler until this port closes.
+                if (onMono) {
+                    SerialPort port = serialPort;
+                    new Thread(() => {
+                        try {
+                            while (port.IsOpen) {
+                                if (port.BytesToRead > 0)
+                                    serialPortDataReceivedEvent(port, null);
+                                Thread.Sleep(1);
+                            }
+                        } catch (Exception) {
+                        }
+                    }) { IsBackground = true }.Start();
+                }
                 btnOpenComPort.Text = Properties.Resources.CloseCommPort;
                 comPortOpened = true;
             } catch (Exception ex) {
@@ -481,7 +499,9 @@ namespace TorsaZa {
                     deviceCommunicating = true;
                     OutputCommandInfo("TXD", buffer, commDataVisibleInHmiLog);
                     // Flush bytes the handler did not consume while deviceCommunicating was false.
-                    serialPort.ReadExisting();
+                    // Mono's ReadExisting waits ReadTimeout and throws when nothing is waiting.
+                    if (serialPort.BytesToRead > 0)
+                        serialPort.ReadExisting();
                     serialPort.Write(buffer, 0, buffer.Length);
                     // Waits up to the timeout. The receive handler ends the wait early through
                     // stopCommTimeDelay once enough bytes are in.
