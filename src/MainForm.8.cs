@@ -334,6 +334,7 @@ namespace TorsaZa
             {
                 MessageBoxEx.Show(this, Resources.OpenCommPortFirst,
                     Resources.Information, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
             }
 
             bool result = false;

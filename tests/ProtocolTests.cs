@@ -27,6 +27,16 @@ namespace TorsaZa.Tests
         }
 
         [Fact]
+        public void LogEntryIsItsTextUpToTheNulWithoutEmptyPlaceholders()
+        {
+            var reply = new List<byte> { 0x01, 0x03, 0x78 };
+            reply.AddRange(System.Text.Encoding.ASCII.GetBytes("2024/03/04 08:30:12, Admin, %s, Power, On, System started"));
+            reply.AddRange(new byte[] { 0x00, 0x41, 0x42 });
+            Assert.True(GxSeries.instance().parseSystemLog(reply, out string entry));
+            Assert.Equal("2024/03/04 08:30:12, Admin, Power, On, System started, ", entry);
+        }
+
+        [Fact]
         public void FactoryMapsConfigNameToDriver()
         {
             Assert.Same(GxSeries.instance(), SimplePumpFactory.create("GD_Series"));
