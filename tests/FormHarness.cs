@@ -39,10 +39,12 @@ namespace TorsaZa.Tests
 
         private readonly Timer dialogTimer = new Timer { Interval = 50 };
 
+        /// <param name="language">stored as [System] Language before the start; null leaves system.ini as it is</param>
         public FormHarness(string language = "English")
         {
             Environment.CurrentDirectory = ProgramFolder;
-            new IniFile(@".\system.ini").writeString("System", "Language", language);
+            if (language != null)
+                new IniFile(@".\system.ini").writeString("System", "Language", language);
             dialogTimer.Tick += (s, e) => CloseDialogs();
             dialogTimer.Start();
             Form = new MainForm();
