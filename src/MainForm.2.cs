@@ -347,6 +347,16 @@ namespace TorsaZa
 
             // update UI, including system log display
             updateAllWidgets();
+
+            // Mono leaves hidden the page that takes the place of a removed selected tab page:
+            // there it is selected again, without the tab-change handler.
+            if (Type.GetType("Mono.Runtime") != null) {
+                int shownTab = tabFunctions.SelectedIndex;
+                tabFunctions.SelectedIndexChanged -= tabFunctions_SelectedIndexChanged;
+                tabFunctions.SelectedIndex = (shownTab + 1) % tabFunctions.TabCount;
+                tabFunctions.SelectedIndex = shownTab;
+                tabFunctions.SelectedIndexChanged += tabFunctions_SelectedIndexChanged;
+            }
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)

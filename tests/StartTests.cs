@@ -18,6 +18,8 @@ namespace TorsaZa.Tests
                 Assert.Contains("tabDeviceConfig", pages);
                 Assert.Contains("tabGxRunControl", pages);
                 Assert.Contains("tabGDSystemLog", pages);
+                Assert.Same(ui.Field<TabPage>("tabDeviceConfig"), tabs.SelectedTab);
+                Assert.True(tabs.SelectedTab.Visible);
             }
         }
 

@@ -69,8 +69,14 @@ namespace TorsaZa.Tests
         {
             using (FormHarness ui = OpenLogTab())
             {
-                var cancel = new Timer { Interval = 250 };
-                cancel.Tick += (s, e) => { cancel.Stop(); ui.Call("btnCancelSysLogRead_Click"); };
+                // Cancel is clicked once the first entry is in.
+                var cancel = new Timer { Interval = 10 };
+                cancel.Tick += (s, e) =>
+                {
+                    if (ui.Field<System.Collections.Generic.List<string>>("systemLogOriginalList").Count == 0) return;
+                    cancel.Stop();
+                    ui.Call("btnCancelSysLogRead_Click");
+                };
                 cancel.Start();
                 ui.Call("btnReadSystemLog_Click");
                 Assert.InRange(ShownDates(ui).Length, 1, 5);
