@@ -589,12 +589,13 @@ namespace TorsaZa {
                 // The language choice also switches the system encoding used when reading the
                 // config file.
                 AppSettings.SystemEncoding = Encoding.GetEncoding("us-ascii");
-                SetLanguage.UpdateLanguage("en-US", ActiveForm, typeof(MainForm));
+                // With no window manager (X under Mono) no window is active: this form is meant.
+                SetLanguage.UpdateLanguage("en-US", ActiveForm ?? this, typeof(MainForm));
                 break;
             case AppSettings.Language.Chinese:
             default:
                 AppSettings.SystemEncoding = Encoding.GetEncoding("gb2312");   // 936
-                SetLanguage.UpdateLanguage("zh-CN", ActiveForm, typeof(MainForm));
+                SetLanguage.UpdateLanguage("zh-CN", ActiveForm ?? this, typeof(MainForm));
                 break;
             }
             // The language is saved to the ini file, so it persists across runs.

@@ -24,10 +24,6 @@ namespace TorsaZa.Tests
                 string english = portLabel.Text;
                 Assert.Equal(layout.GetString("labelComPort.Text", CultureInfo.GetCultureInfo("en-US")), english);
 
-                // The switch works on the active window: give the window the input focus, as the
-                // user's click does (there is no window manager under Xvfb to do it).
-                System.Diagnostics.Process.Start("xdotool", "windowfocus " + ui.Form.Handle.ToInt64()).WaitForExit();
-                FormHarness.Pump(300);
                 ui.Call("toolStripButtonChineseEnglish_Click");
                 Assert.Equal(layout.GetString("labelComPort.Text", CultureInfo.GetCultureInfo("zh-CN")), portLabel.Text);
                 Assert.NotEqual(english, portLabel.Text);
