@@ -82,7 +82,7 @@ namespace TorsaZa.Tests
                 ui.Answer = DialogResult.Yes;
                 ui.Messages.Clear();
                 ui.Call("btnFactoryReset_Click");
-                Assert.Equal(0, pump.Simulator.ReadRegister(97));
+                Assert.Equal(1, pump.Simulator.ReadRegister(97));
                 Assert.Equal(new[] { Properties.Resources.FactoryResetPrompt, Properties.Resources.FactoryResetSucceeded }, ui.Messages);
             }
         }

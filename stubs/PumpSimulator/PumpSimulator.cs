@@ -1,9 +1,12 @@
 // Stand-in for a GD series pump on its serial line, which does not exist here: a Modbus RTU slave
 // on one end of a pty pair. Its 16-bit holding registers are loaded from a plain data file (see
 // gd650.txt); reads (0x03) return what is stored, writes (0x06, 0x10) store and echo. Besides that
-// it keeps only what the program reads back: run state 0x101 follows run control (96 and 1),
-// direction 0x102 follows 97, the system log behind 0x140/0x17C/0x17E, and the factory reset
-// (1 to register 9) that puts the data file's values back.
+// it keeps only what the program reads back: run state 0x101 follows run control (96 and 1) and
+// the full-speed run (6), direction 0x102 follows 97, the recipe block 99..130 shows the stored
+// recipe of the run mode in 98 (quantitative: of the recipe number in 99) and keeps what is
+// written to it there, run speed 0x103 and flow rate 0x105 follow the recipe's set value, the
+// system log behind 0x140/0x17C/0x17E, and the factory reset (1 to register 9) that puts the data
+// file's values back.
 // Mono's SerialPort opens the pty only with the ioctl shim (stubs/ptyshim) in LD_PRELOAD.
 using System;
 using System.Collections.Generic;
@@ -18,11 +21,18 @@ namespace TorsaZa.Stubs
     public class PumpSimulator : IDisposable
     {
         private const int StartStopReg = 1;
+        private const int FullSpeedRunReg = 6;
         private const int FactoryResetReg = 9;
         private const int RunControlReg = 96;
         private const int RunDirectionReg = 97;
+        private const int RunModeReg = 98;
+        private const int RecipeReg = 99;
+        private const int RecipeLen = 32;
+        private const int QuantitativeMode = 5;
         private const int RunStateReg = 0x101;
         private const int RunDirectionStateReg = 0x102;
+        private const int RunSpeedReg = 0x103;
+        private const int FlowRateReg = 0x105;
         private const int LogEntryReg = 0x140;
         private const int LogEntryLen = 60;
         private const int LogPreviousReg = 0x17C;
@@ -31,10 +41,20 @@ namespace TorsaZa.Stubs
         /// <summary>Run state for run control Stop, Start, Pause, Resume: stopped, dispensing, pausing, dispensing.</summary>
         private static readonly ushort[] runStates = { 0, 2, 6, 2 };
 
+        /// <summary>
+        /// Where the recipe of run mode 1..5 (continuous speed, continuous flow rate, timed speed,
+        /// timed flow rate, quantitative) holds its set value, and the run-information register
+        /// that follows it: a value/unit pair each.
+        /// </summary>
+        private static readonly int[,] setValues = { { 99, RunSpeedReg }, { 101, FlowRateReg }, { 99, RunSpeedReg }, { 101, FlowRateReg }, { 102, FlowRateReg } };
+
         private readonly string portName;
         private readonly ushort[] dataFileRegisters = new ushort[0x10000];
         private readonly ushort[] registers = new ushort[0x10000];
         private readonly List<string> log = new List<string>();
+        private readonly Dictionary<string, ushort[]> dataFileRecipes = new Dictionary<string, ushort[]>();
+        private readonly Dictionary<string, ushort[]> recipes = new Dictionary<string, ushort[]>();
+        private int recipeNumber;
         private int logIndex;
         private SerialPort port;
         private Thread thread;
@@ -81,6 +101,8 @@ namespace TorsaZa.Stubs
 
         private void load(string dataFile)
         {
+            ushort[] target = dataFileRegisters;
+            int offset = 0;
             foreach (string rawLine in File.ReadAllLines(dataFile))
             {
                 string line = rawLine.Trim();
@@ -91,11 +113,17 @@ namespace TorsaZa.Stubs
                     string key = line.Substring(0, eq).Trim();
                     string value = line.Substring(eq + 1).Trim();
                     bool isText = value.StartsWith("\"");
+                    bool lowFirst = isText && value.Substring(value.LastIndexOf('"') + 1).Split('#')[0].Trim() == "lowfirst";
                     value = isText ? value.Substring(1, value.LastIndexOf('"') - 1) : value.Split('#')[0].Trim();
                     if (key == "address") Address = number(value);
                     else if (key == "log") log.Add(value);
-                    else if (isText) putText(dataFileRegisters, number(key), value);
-                    else dataFileRegisters[number(key)] = (ushort)number(value);
+                    else if (key == "recipe")
+                    {
+                        dataFileRecipes[value] = target = new ushort[RecipeLen];
+                        offset = RecipeReg;
+                    }
+                    else if (isText) putText(target, number(key) - offset, value, lowFirst);
+                    else target[number(key) - offset] = (ushort)number(value);
                 }
                 catch (Exception ex)
                 {
@@ -111,18 +139,50 @@ namespace TorsaZa.Stubs
                 : int.Parse(str);
         }
 
-        /// <summary>Two characters a register, the first in the high byte.</summary>
-        private static void putText(ushort[] regs, int register, string text)
+        /// <summary>Two characters a register, the first in the high byte (lowFirst: in the low byte).</summary>
+        private static void putText(ushort[] regs, int register, string text, bool lowFirst = false)
         {
             byte[] bytes = Encoding.ASCII.GetBytes(text);
             for (int i = 0; i < bytes.Length; i += 2)
-                regs[register + i / 2] = (ushort)((bytes[i] << 8) | (i + 1 < bytes.Length ? bytes[i + 1] : 0));
+            {
+                int first = bytes[i], second = i + 1 < bytes.Length ? bytes[i + 1] : 0;
+                regs[register + i / 2] = (ushort)(lowFirst ? (second << 8) | first : (first << 8) | second);
+            }
         }
 
         private void factoryReset()
         {
             Array.Copy(dataFileRegisters, registers, registers.Length);
+            recipes.Clear();
+            foreach (KeyValuePair<string, ushort[]> recipe in dataFileRecipes)
+                recipes[recipe.Key] = (ushort[])recipe.Value.Clone();
+            recipeNumber = 1;
+            showRecipe();
             showLogEntry(log.Count - 1);
+        }
+
+        /// <summary>The stored recipe of the run mode in 98 (quantitative: of the current recipe number); a new one is blank.</summary>
+        private ushort[] recipe()
+        {
+            string key = registers[RunModeReg] == QuantitativeMode ? QuantitativeMode + ":" + recipeNumber : registers[RunModeReg].ToString();
+            ushort[] stored;
+            if (!recipes.TryGetValue(key, out stored))
+                recipes[key] = stored = new ushort[RecipeLen];
+            return stored;
+        }
+
+        /// <summary>Puts the current recipe into 99..130 and the run information follows its set value.</summary>
+        private void showRecipe()
+        {
+            Array.Copy(recipe(), 0, registers, RecipeReg, RecipeLen);
+            followSetValue();
+        }
+
+        private void followSetValue()
+        {
+            int mode = registers[RunModeReg] - 1;
+            if (mode < 0 || mode >= setValues.GetLength(0)) return;
+            Array.Copy(registers, setValues[mode, 0], registers, setValues[mode, 1], 2);
         }
 
         /// <summary>
@@ -143,14 +203,29 @@ namespace TorsaZa.Stubs
             registers[register] = value;
             if ((register == RunControlReg || register == StartStopReg) && value < runStates.Length)
                 registers[RunStateReg] = runStates[value];
+            else if (register == FullSpeedRunReg)
+                registers[RunStateReg] = runStates[value == 0 ? 0 : 1];
             else if (register == RunDirectionReg)
                 registers[RunDirectionStateReg] = value;
+            else if (register == RunModeReg)
+                showRecipe();
             else if (register == LogResetReg)
                 showLogEntry(log.Count - 1);
             else if (register == LogPreviousReg)
                 showLogEntry(logIndex - value);
             else if (register == FactoryResetReg && value == 1)
                 factoryReset();
+
+            if (register >= RecipeReg && register < RecipeReg + RecipeLen)
+            {
+                if (register == RecipeReg && registers[RunModeReg] == QuantitativeMode)
+                {
+                    recipeNumber = value;
+                    showRecipe();
+                }
+                registers[register] = recipe()[register - RecipeReg] = value;
+                followSetValue();
+            }
         }
 
         private void serve()
