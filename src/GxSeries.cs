@@ -1338,7 +1338,6 @@ namespace TorsaZa
                     for (int i = 0; i < 3; ++i)
                     {
                         offset += 2;
-                        parameter.runCycles = registerValue(replyList, offset);
                     }
 
                     // Each call advances offset before every register it reads. Offset must point
