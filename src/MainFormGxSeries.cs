@@ -378,7 +378,7 @@ namespace TorsaZa
             btnGxRunDirection.Text = info.directionStr;
             btnGxRunSpeed.Text = info.runSpeedStr;
             btnGxFlowRateRead.Text = flowRateValid ? info.flowRateStr : uiInvalidValueStr;
-            btnGxAccumRunTime.Text = info.totalRunTimeStr;
+            btnGxAccumRunTime.Text = info.accumRunTimeStr;
             btnGxAccumVolume.Text = flowRateValid ? info.accumVolumeStr : uiInvalidValueStr;
             btnGxAccumRunCounts.Text = (timed || quantitative) ? string.Format("{0}", info.accumRunCount) : uiInvalidValueStr;
             btnGxRunCount.Text = (timed || quantitative) ? string.Format("{0}", info.runCount) : uiInvalidValueStr;

@@ -269,6 +269,35 @@ namespace TorsaZa.Tests
         }
 
         [Fact]
+        public void RunInfoIsReadAndRefreshedWhileRunningAndErrorsAreDetailed()
+        {
+            using (var ui = EnterRunControl())
+            {
+                SelectQuantitativeTab(ui);
+                ui.Call("btnGxReadRunInfo_Click");
+                Assert.Equal(new[] { "10 mL/min", "01:35:00", "2.375 L", "12", "48" }, new[] { "btnGxFlowRateRead",
+                    "btnGxAccumRunTime", "btnGxAccumVolume", "btnGxRunCount", "btnGxAccumRunCounts" }.Select(c => Text(ui, c)));
+                Assert.False(ui.Field<Button>("btnGxRunError").Enabled);
+
+                StartRun(ui);
+                // Speed below and above its limits while running: the next refresh shows both.
+                Write(ui, RunError, 0x30);
+                FormHarness.Pump(700);
+                string errors = R.SpeedOverLowerLimit + "\r\n" + R.SpeedOverUpperLimit;
+                Assert.Equal(errors, Text(ui, "btnGxRunError"));
+                ui.Call("btnGxRunError_Click");
+                Assert.Equal(errors, Assert.Single(ui.Messages));
+
+                // The pump ends its run: the refresh stops and the run widgets come back.
+                Write(ui, RunState, 0);
+                FormHarness.Pump(700);
+                Assert.Equal(R.Stop, Text(ui, "btnGxRunState"));
+                Assert.False(ui.Field<Timer>("timerRunPeriodTask").Enabled);
+                Assert.True(ui.Field<Button>("btnGxReadRunInfo").Enabled);
+            }
+        }
+
+        [Fact]
         public void ScheduledStartAndStopRunThePumpOnceAtTheirTimes()
         {
             using (var ui = EnterRunControl())
