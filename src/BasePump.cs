@@ -1160,7 +1160,9 @@ namespace TorsaZa
             // and it may be truncated by the ushort cast.
             for (int i = 0x00; i < count; i++)
             {
-                double val = tempValue / (unitConfigTable[i].factor);
+                // Rounding to six decimals first drops the floating-point noise of the division
+                // (16.01 / 0.01 gives 1601.0000000000002), which would otherwise be ceiled to 1602.
+                double val = Math.Round(tempValue / (unitConfigTable[i].factor), 6);
                 // Units larger than the base are floored and smaller ones are ceiled. For example,
                 // 12.34 uL in "10ul" floors 1.234 to 1, while in "100nl" 123.4 ceils to 124.
                 regVal = (unitConfigTable[i].factor > 1.0) ? (ushort)Math.Floor(val) : (ushort)Math.Ceiling(val);

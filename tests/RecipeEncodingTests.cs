@@ -43,6 +43,9 @@ namespace TorsaZa.Tests
         [InlineData("speed", 12000, "rpm", 1200, 0x65, 12000, "rpm")]
         [InlineData("volume", 12.5, "mL", 1250, 0x65, 12.5, "mL")]
         [InlineData("time", 1.5, "Min", 9000, 0x62, 1.5, "Min")]
+        // A decimal that the unit holds exactly goes out as it is; a real fraction is rounded up.
+        [InlineData("speed", 16.01, "rpm", 1601, 0x62, 16.01, "rpm")]
+        [InlineData("speed", 16.005, "rpm", 1601, 0x62, 16.01, "rpm")]
         // Read back in the largest unit that shows the value whole.
         [InlineData("volume", 2500, "uL", 2500, 0x64, 2.5, "mL")]
         [InlineData("flow", 0.25, "mL/min", 2500, 0x63, 250, "uL/min")]
