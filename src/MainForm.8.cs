@@ -790,7 +790,7 @@ namespace TorsaZa
             saveFileDialog.FileName = String.Format("{0}_{1}_{2}_SN{3}_@_{4}",
                 Resources.SystemLogAsName,
                 Resources.CalraNixAsName,
-                model, sn, DateTime.Now.ToString("yyyyMMdd_hhmmss"));
+                model, sn, DateTime.Now.ToString("yyyyMMdd_HHmmss"));
 
             saveFileDialog.Filter = Resources.PdfFileFilter;
 

@@ -36,8 +36,7 @@ namespace TorsaZa
             //Save file
             var sfd = new SaveFileDialog();
             sfd.Title = Resources.SelectFileToSave;
-            // Uses a 12-hour clock ("hh"), so a time of 14:05:09 becomes 020509 in the name.
-            sfd.FileName = string.Format("{0}_{1}_{2}_SN{3}_@_{4}", Resources.SystemLogAsName, Resources.CalraNixAsName, devModel, strSerialNumber, DateTime.Now.ToString("yyyyMMdd_hhmmss"));
+            sfd.FileName = string.Format("{0}_{1}_{2}_SN{3}_@_{4}", Resources.SystemLogAsName, Resources.CalraNixAsName, devModel, strSerialNumber, DateTime.Now.ToString("yyyyMMdd_HHmmss"));
             sfd.Filter = Resources.CsvFileFilter;
             DialogResult Result = sfd.ShowDialog();
             if (Result == DialogResult.Cancel)
