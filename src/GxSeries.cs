@@ -718,9 +718,7 @@ namespace TorsaZa
             mRxdDataLength = 2; // maximum size of the reply
 
             int byteIndex = 0;
-            // The frame is addressed to mGroupAddress. deviceAddress is only stored in
-            // mDeviceAddress and range-checked.
-            commandData[byteIndex++] = (byte)mGroupAddress;
+            commandData[byteIndex++] = (byte)((groupAddrMode) ? mGroupAddress : deviceAddress);
             commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, sizeOfRegister, out register1, out register2);
@@ -1067,7 +1065,7 @@ namespace TorsaZa
             mRxdDataLength = 2;
 
             int byteIndex = 0;
-            commandData[byteIndex++] = (byte)mGroupAddress;
+            commandData[byteIndex++] = (byte)((groupAddrMode) ? mGroupAddress : deviceAddress);
             commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_RUN_MODE_REG, out register1, out register2);
@@ -1415,7 +1413,7 @@ namespace TorsaZa
                 address = gdSeries ? 4 : 3;
 
             int byteIndex = 0;
-            commandData[byteIndex++] = (byte)mGroupAddress;
+            commandData[byteIndex++] = (byte)((groupAddrMode) ? mGroupAddress : deviceAddress);
             commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_START_REG + address, out register1, out register2);
@@ -1492,7 +1490,7 @@ namespace TorsaZa
                 address = gdSeries ? 4 : 3;
 
             int byteIndex = 0;
-            commandData[byteIndex++] = (byte)mGroupAddress;
+            commandData[byteIndex++] = (byte)((groupAddrMode) ? mGroupAddress : deviceAddress);
             commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_START_REG + address, out register1, out register2);
@@ -1570,7 +1568,7 @@ namespace TorsaZa
             int address = schMapTable[runMode - 1];
 
             int byteIndex = 0;
-            commandData[byteIndex++] = (byte)mGroupAddress;
+            commandData[byteIndex++] = (byte)((groupAddrMode) ? mGroupAddress : deviceAddress);
             commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_START_REG + address, out register1, out register2);
@@ -1613,7 +1611,7 @@ namespace TorsaZa
             int address = (runMode == (int)RecipeRunMode.Quantitative) ? (gdSeries ? 4 : 3) : schMapTable[runMode - 1];
 
             int byteIndex = 0;
-            commandData[byteIndex++] = (byte)mGroupAddress;
+            commandData[byteIndex++] = (byte)((groupAddrMode) ? mGroupAddress : deviceAddress);
             commandData[byteIndex++] = WRITE_MULTI_REGISTERS;
             byte register1, register2;
             parseRegisterAddressBytes(deviceAddress, RECIPE_PARAM_START_REG + address, out register1, out register2);

@@ -154,7 +154,7 @@ namespace TorsaZa
         /// <summary>
         /// Flag used to control group or connection address.
         /// </summary>
-        private bool groupAddrMode = false;
+        protected bool groupAddrMode = false;
 
         public bool highByteFirst = true;
 

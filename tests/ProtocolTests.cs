@@ -16,6 +16,28 @@ namespace TorsaZa.Tests
         }
 
         [Fact]
+        public void GdRecipeFramesGoToTheDeviceAddressInSingleAddressMode()
+        {
+            GxSeries pump = GxSeries.instance();
+            pump.setCommAddressMode("SINGLE");
+            var recipe = new BasePump.RecipeParameter { seriesName = "GD", runModeStr = "Continuous", ctrlTypeStr = "Speed", runSpeedValue = 100, runSpeedUnit = "rpm" };
+            var frames = new[]
+            {
+                pump.setRecipeCommand(5, ref recipe),
+                pump.setQuantModeRecipeId(5, 1),
+                pump.setOnTheFlyRunSpeed(5, 50, "rpm", "GD", "Continuous", "Speed"),
+                pump.setOnTheFlyRunSpeed(5, 50, "rpm", "GD", 1),
+                pump.setOnTheFlyFlowRate(5, 50, "ml/min", "GD", "Continuous", "FlowRate"),
+                pump.setOnTheFlyFlowRate(5, 50, "ml/min", "GD", 2),
+            };
+            foreach (byte[] frame in frames)
+            {
+                Assert.Equal(5, frame[0]);
+                Assert.Equal(Checksum.GetCrc16Full(frame.Take(frame.Length - 2).ToArray(), true), frame);
+            }
+        }
+
+        [Fact]
         public void ReplyIsTakenOnlyWithItsCrc()
         {
             GxSeries pump = GxSeries.instance();
