@@ -47,6 +47,8 @@ namespace TorsaZa.Tests
                 new IniFile(@".\system.ini").writeString("System", "Language", language);
             dialogTimer.Tick += (s, e) => CloseDialogs();
             dialogTimer.Start();
+            // Each start is a new process: no GD driver, with its texts in an earlier start's language, is left over.
+            typeof(GxSeries).GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             Form = new MainForm();
             Form.Show();
             Pump(200);
