@@ -312,8 +312,8 @@ namespace TorsaZa
         }
 
         /// <summary>
-        /// Waits while pumping the message loop so the window keeps responding. Only the
-        /// milliseconds component of the elapsed time is read, so the delay is capped at 999 ms.
+        /// Waits while pumping the message loop so the window keeps responding. The delay is
+        /// capped at 999 ms.
         /// </summary>
         public static void delayMillisecond(int delayTime = 100)
         {
@@ -326,9 +326,9 @@ namespace TorsaZa
             DateTime beginTime = DateTime.Now;
             do
             {
-                // Milliseconds is the 0 to 999 part of the span and wraps around each second,
-                // which is why delayTime is held below 1000.
-                currentTime = (DateTime.Now - beginTime).Milliseconds;
+                // TotalMilliseconds is the whole elapsed span, so a pass that crosses a second
+                // boundary does not restart the count.
+                currentTime = (int)(DateTime.Now - beginTime).TotalMilliseconds;
                 Application.DoEvents();
             } while (currentTime < delayTime);
         }
