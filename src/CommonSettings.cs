@@ -72,13 +72,13 @@ namespace TorsaZa
         public static double formatMinimumValue(double value, uint decimalPlace)
         {
             var factor = Math.Pow(10, decimalPlace);
-            double newValue = value * factor;
-            if (newValue != (long)newValue)
+            decimal newValue = (decimal)value * (decimal)factor;
+            if (newValue != Math.Truncate(newValue))
             {
                 // Any fractional remainder bumps the scaled value up one step, so the result never
                 // falls below a positive input: 1.234 at 2 places gives 123.4, then 124, returned
                 // as 1.24.
-                newValue = (long)newValue + 1;
+                newValue = Math.Ceiling(newValue);
             }
             return (double)newValue / factor;
         }
@@ -86,9 +86,9 @@ namespace TorsaZa
         public static double formatMaximumValue(double value, uint decimalPlace)
         {
             var factor = Math.Pow(10, decimalPlace);
-            // The cast drops the fraction, so 1.239 at 2 places gives 123.9, then 123, returned as
+            // Truncation drops the fraction, so 1.239 at 2 places gives 123.9, then 123, returned as
             // 1.23.
-            return (long)(value * factor) / factor;
+            return (double)Math.Truncate((decimal)value * (decimal)factor) / factor;
         }
     }
 }
