@@ -10,14 +10,14 @@ namespace TorsaZa
         }
         /// <summary>
         /// Blocks the calling thread for about runTime seconds, so call it from the worker's
-        /// background thread. For example, i = 3 reports 30.
+        /// background thread. For example, with runTime 10, i = 3 reports 30.
         /// </summary>
         public void operating(System.ComponentModel.BackgroundWorker worker)
         {
             for (int i = 0; i < runTime; i++)
             {
                 Thread.Sleep(1000);
-                worker.ReportProgress(i * 100 / 10);
+                worker.ReportProgress(i * 100 / runTime);
             }
         }
     }
