@@ -432,7 +432,7 @@ namespace TorsaZa
                     new GxSeriesSettings.TubingParam(){type = TubingType.Size_16,  index = 4, maxFlowRateIuValue = 230.00,   maxFlowRateUnit = "mL/min"},
                     new GxSeriesSettings.TubingParam(){type = TubingType.Size_25,  index = 5, maxFlowRateIuValue = 360.000,  maxFlowRateUnit = "mL/min"},
                     new GxSeriesSettings.TubingParam(){type = TubingType.Size_17,  index = 6, maxFlowRateIuValue = 400.00,   maxFlowRateUnit = "mL/min"},
-                    new GxSeriesSettings.TubingParam(){type = TubingType.Size_18,  index = 7, maxFlowRateIuValue = 5.333f,   maxFlowRateUnit = "mL/min"},
+                    new GxSeriesSettings.TubingParam(){type = TubingType.Size_18,  index = 7, maxFlowRateIuValue = 533.333f, maxFlowRateUnit = "mL/min"},
                 }
             },
             new PumpHeadTubingListPair()

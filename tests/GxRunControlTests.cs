@@ -154,6 +154,14 @@ namespace TorsaZa.Tests
                 Assert.StartsWith(R.FlowRateOverLimit, refusal);
                 Assert.EndsWith("- 162.5 mL/min", refusal);
                 Assert.Equal(100, Reg(101));
+
+                // FG15-13 with 18# tubing carries 533.333 mL/min per 100 rpm, so 1000 mL/min is within its limit.
+                ui.Field<ComboBox>("comboBoxContModePumpHead").SelectedIndex = 7;
+                ui.Field<ComboBox>("comboBoxContModeTubing").SelectedIndex = 6;
+                Set(ui, "numContModeFlowRateValue", 1000);
+                ui.Call("btnGxDownloadRunParam_Click");
+                Assert.Single(ui.Messages);
+                Assert.Equal(new[] { 8, 7, 1000, 0x67 }, Enumerable.Range(99, 4).Select(Reg));
             }
         }
 
