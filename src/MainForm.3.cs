@@ -546,8 +546,8 @@ namespace TorsaZa {
             }
             int retriedTime = 0;
             while (true) {
-                // Every attempt asks for a reply, whatever needReply was passed in.
-                status = serialPortCommunicate(buffer, true);
+                // Every attempt asks for a reply only when needReply was passed in as true.
+                status = serialPortCommunicate(buffer, needReply);
                 if ((status == true) || (++retriedTime >= maxRetries)) {
                     break;
                 }
