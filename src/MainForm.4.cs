@@ -89,9 +89,8 @@ namespace TorsaZa
 
         private void updateSerialCommParity()
         {
-            // Parity is never changed while the port is open, so the reopen branch below cannot
-            // run.
-            if (comPortOpened || selectedPump == null)
+            // If the port is open, it is closed for the parity change and then reopened below.
+            if (selectedPump == null)
                 return;
             comboBoxCommParity.SelectedIndex = 0;
             this.serialPort.Parity = selectedPump.mCommParity;
@@ -754,6 +753,9 @@ namespace TorsaZa
             unfocusPressedButton();
 
             if (!firmwareUpdateEnableCheckAndPrompt())
+                return;
+
+            if (selectedPump == null)
                 return;
 
             if (!serialPort.IsOpen)
