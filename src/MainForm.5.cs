@@ -245,8 +245,10 @@ namespace TorsaZa {
                 byte[] ptpModeCmd = packageDownloadCodeFrame(false, dataByte, 0, 0);///Check model ID command frame
                 ///When MS100/500 is powered turning on, keep sending command until sucess.
                 while (true) {///Loops until the device answers or the update is cancelled.
-                    if (firmwareUpdateCancelled)
+                    if (firmwareUpdateCancelled) {
+                        writeSucceeded = false;
                         break;
+                    }
                     // The two false arguments are passed on every bootloader frame, unlike the
                     // Modbus frames sent through the shorter overload.
                     writeSucceeded = serialPortCommunicate(ptpModeCmd, true, false, false);
@@ -285,8 +287,10 @@ namespace TorsaZa {
                     int sendCount = 0;
                     currentPackageCount = 0;
                     while (true) {
-                        if (firmwareUpdateCancelled)
+                        if (firmwareUpdateCancelled) {
+                            writeSucceeded = false;
                             break;
+                        }
                         currentPackageCount++;
                         // Every package except the last holds packageDataLen bytes. The first
                         // package whose end reaches or passes the file length is sent short and
@@ -326,6 +330,7 @@ namespace TorsaZa {
                             // timeout. After more than five failures in a row the loop ends with
                             // writeSucceeded still false.
                             currentPackageCount--;/// Current frame write fail, send it again.
+                            writeSucceeded = false;
                             if (++sendCount > 5)
                             {
                                 break;
@@ -362,8 +367,8 @@ namespace TorsaZa {
                 closeSelectedSerialPort();
                 openSelectedSerialPort();
             }
-            // A failure message is shown here even after a cancel, because cancel leaves
-            // writeSucceeded false only when it happens mid-transfer.
+            // A failure message is shown here after a cancel too, because a cancel leaves
+            // writeSucceeded false.
             if (!writeSucceeded) {
                 btnCancelFirmwareUpdating.Visible = false;
                 MessageBoxEx.Show(this,
