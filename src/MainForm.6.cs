@@ -327,9 +327,12 @@ namespace TorsaZa
             {
                 return;
             }
-            // Only the continuous and dosing tubing combos are refilled here; the timed-mode
-            // tubing combo is left as it is.
+            // The continuous, timed and dosing tubing combos are all refilled here.
             updateGxSeriesRunControlTubingWidget(ref comboBoxContModeTubing,
+                                                gxSeriesTubingList,
+                                                gx00ModelIndex,
+                                                gxSeriesTubingSelectedIndex);
+            updateGxSeriesRunControlTubingWidget(ref comboBoxTimedModeTubing,
                                                 gxSeriesTubingList,
                                                 gx00ModelIndex,
                                                 gxSeriesTubingSelectedIndex);
