@@ -289,7 +289,7 @@ namespace TorsaZa
                 return;
             }
             // Gives the auto test up to 9 seconds. Index 1 means pass and 2 means fail. A timeout
-            // counts as a pass, because the wait returns true when time runs out.
+            // counts as a fail, because the wait returns false when time runs out.
             bool complete = waitForBoardTestAutoTestCompletion(9);      
             if (complete)
                  cbBoardTestMotorTestResult.SelectedIndex = 1;
@@ -300,8 +300,7 @@ namespace TorsaZa
         /// Polls every loop pass, first the motor encoder and then the auto test result, until the
         /// test completes, the user stops it, or delayTime seconds pass. Returns false after three
         /// readings whose encoder value matched the reading before it, or when boardTestStopped is
-        /// set. It also returns true when time runs out, so a timeout looks the same to the caller
-        /// as a finished test.
+        /// set. It also returns false when time runs out.
         /// </summary>
         public bool waitForBoardTestAutoTestCompletion(int delayTime)      
         {
@@ -356,7 +355,7 @@ namespace TorsaZa
                 // of this loop.
                 Application.DoEvents();
             }  while (timeElapsedSec < delayTime);
-            return true;         
+            return false;         
         }
 
         private void btnLSP1xSystemTestStart_Click(object sender, EventArgs e)
@@ -457,16 +456,17 @@ namespace TorsaZa
                     cmdData = selectedPump.setAutoTestCommand(AppSettings.deviceAddress, 1);
                     success = cmdData == null ? false : serialPortCommunicateWithRetry(cmdData, true, 3);
                     AppSettings.delayMillisecond(1000);
-                    // The return value is ignored here. Whether the user stopped the test is read
-                    // from systemTestStopped instead.
-                    waitForLsp1SystemTestAutoTestCompletion(9);
+                    // Whether the user stopped the test is read from systemTestStopped. A timeout
+                    // marks the step as failed.
+                    bool autoTestFinished = waitForLsp1SystemTestAutoTestCompletion(9);
                     if (!systemTestStopped)   //normal completion
                     {
-                        // A state of 0 means no fault bits are set, so the step passes (index 1).
+                        // A finished test with a state of 0 means no fault bits are set, so the
+                        // step passes (index 1).
                         // Anything else fails it (index 2). Setting the index raises
                         // cbAutoTestResult_SelectedIndexChanged, which moves the step index past
                         // AutoTest and calls the default case while this case is still running.
-                        cbAutoTestResult.SelectedIndex = systemTestAutoTestState == 0 ? 1 : 2;
+                        cbAutoTestResult.SelectedIndex = autoTestFinished && systemTestAutoTestState == 0 ? 1 : 2;
                         txtLSP1xSystemTestPrompt.Text = Properties.Resources.SystemTestCompletePrompt;
                     }
                     bool testPassed = isLSP1xSystemPassed();
@@ -508,7 +508,7 @@ namespace TorsaZa
 
         /// <summary>
         /// Same polling as the board test wait, but without the encoder check, and it ends on
-        /// systemTestStopped. A timeout also returns true, and then systemTestAutoTestState keeps
+        /// systemTestStopped. A timeout returns false, and then systemTestAutoTestState keeps
         /// whatever value it held before.
         /// </summary>
         public bool waitForLsp1SystemTestAutoTestCompletion(int delayTime)      
@@ -534,7 +534,7 @@ namespace TorsaZa
                 timeElapsedSec = diff.Seconds;
                 Application.DoEvents();
             }  while (timeElapsedSec < delayTime);
-            return true;         
+            return false;         
         }
 
         private bool isLSP1xSystemPassed()
