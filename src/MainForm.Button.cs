@@ -189,8 +189,11 @@ namespace TorsaZa
                     triggerGDSystemTestStep(systemTestStepIndex);
                     // Set only after the first step returns, because the auto-test step runs
                     // synchronously inside the trigger call.
-                    systemTestInProgress = true;
-                    isTabFunctionSelectable = false;
+                    if (!systemTestStopped)
+                    {
+                        systemTestInProgress = true;
+                        isTabFunctionSelectable = false;
+                    }
                 }
             }
         }
@@ -454,19 +457,23 @@ namespace TorsaZa
                 if (successful)
                 {
                     selectedPump.parseSystemState(serialCommRxdBuf);
+                    bool speedMatched = false;
                     foreach (int expectedSpeed in expectedSpeedList)
                     {
                         if (selectedPump.mRunSpeedRpm == expectedSpeed)
                         {
+                            speedMatched = true;
                             break;
                         }
                     }
+                    if (speedMatched)
+                        break;
                 }
 
                 if (timeout > 0)
                 {
                     TimeSpan elapsedTime = DateTime.Now - starTime;
-                    int elapsedTimeMilliseconds = elapsedTime.Seconds * 1000 + elapsedTime.Milliseconds;
+                    int elapsedTimeMilliseconds = (int)elapsedTime.TotalMilliseconds;
                     if (elapsedTimeMilliseconds > timeout)
                     {
                         successful = false;
@@ -511,7 +518,7 @@ namespace TorsaZa
                 if (timeout > 0)
                 {
                     TimeSpan elapsedTime = DateTime.Now - starTime;
-                    int elapsedTimeMilliseconds = elapsedTime.Seconds * 1000 + elapsedTime.Milliseconds;
+                    int elapsedTimeMilliseconds = (int)elapsedTime.TotalMilliseconds;
                     if (elapsedTimeMilliseconds > timeout)
                     {
                         successful = false;
@@ -556,7 +563,7 @@ namespace TorsaZa
                 if (timeout > 0)
                 {
                     TimeSpan elapsedTime = DateTime.Now - starTime;
-                    int elapsedTimeMilliseconds = elapsedTime.Seconds * 1000 + elapsedTime.Milliseconds;
+                    int elapsedTimeMilliseconds = (int)elapsedTime.TotalMilliseconds;
                     if (elapsedTimeMilliseconds > timeout)
                     {
                         successful = false;
@@ -676,7 +683,7 @@ namespace TorsaZa
                 if (timeout > 0)
                 {
                     TimeSpan elapsedTime = DateTime.Now - starTime;
-                    int elapsedTimeMilliseconds = elapsedTime.Seconds * 1000 + elapsedTime.Milliseconds;
+                    int elapsedTimeMilliseconds = (int)elapsedTime.TotalMilliseconds;
                     if (elapsedTimeMilliseconds > timeout)
                     {
                         successful = false;
@@ -749,7 +756,7 @@ namespace TorsaZa
                 if (timeout > 0)
                 {
                     TimeSpan elapsedTime = DateTime.Now - starTime;
-                    int elapsedTimeMilliseconds = elapsedTime.Seconds * 1000 + elapsedTime.Milliseconds;
+                    int elapsedTimeMilliseconds = (int)elapsedTime.TotalMilliseconds;
                     if (elapsedTimeMilliseconds > timeout)
                     {
                         successful = false;
