@@ -110,7 +110,7 @@ namespace TorsaZa
         DateTime operateTime = DateTime.Now;
         // Chinese reports use a year first 24-hour format and all others use an English month name
         // format.
-        string operateTimeStr = AppSettings.languageSetting == AppSettings.Language.Chinese ? operateTime.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.CreateSpecificCulture("cn-ZH")) :
+        string operateTimeStr = AppSettings.languageSetting == AppSettings.Language.Chinese ? operateTime.ToString("yyyy/MM/dd HH:mm:ss", CultureInfo.CreateSpecificCulture("zh-CN")) :
                                                                                               operateTime.ToString("MMM dd, yyyy HH:mm:ss", CultureInfo.CreateSpecificCulture("en-US"));
         worksheet.Range["B8"].Value2 = operateTimeStr;
         worksheet.Range["B12"].Value2 = systemTestHwVer;
