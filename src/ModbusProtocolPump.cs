@@ -1287,9 +1287,9 @@ namespace TorsaZa
 
             Int32 low16bit = (Int32)(replyList[offset] * 0X100ul + replyList[offset + 1]);
             Int32 high16bit = (Int32)(replyList[offset + 2] * 0X100ul + replyList[offset + 3]);
-            // The second register is scaled by 256, not by 65536, so the two words overlap. With
-            // words 0x0001 and 0x0002 the result is 1 + 512 = 513.
-            return ((low16bit) + (256 * high16bit));
+            // The second register is the high word, scaled by 65536. With words 0x0001 and
+            // 0x0002 the result is 1 + 131072 = 131073.
+            return ((low16bit) + (65536 * high16bit));
         }
         #endregion
 
@@ -1729,8 +1729,8 @@ namespace TorsaZa
             minute = getRegisterValue(replyList, 4);
             second = getRegisterValue(replyList, 5);
 
-            // This returns false even after a full parse.
-            return false;
+            // This returns true after a full parse.
+            return true;
         }
         #endregion
     }
