@@ -57,9 +57,9 @@ namespace TorsaZa
                 MenuStrip menuStrip = (MenuStrip)control;
                 if (menuStrip.Items.Count > 0)
                 {
-                    foreach (ToolStripMenuItem item in menuStrip.Items)
+                    foreach (ToolStripItem item in menuStrip.Items)
                     {
-                        applyResources(item, resources);
+                        applyResources(item as ToolStripMenuItem, resources);
                     }
                 }
             }
