@@ -593,26 +593,26 @@ namespace TorsaZa
 
             paramLimit = systemConfig.extCtrlParam.maxSpeedLimit;
             // Order must follow the register map from 0x34 to 0x3D: max speed upper then lower,
-            // then lower/upper for each input. Values are truncated here without the 0.005
-            // rounding used by the single-range setters.
-            rval.Add((ushort)(paramLimit.upperLimit * paramLimit.factor));
-            rval.Add((ushort)(paramLimit.lowerLimit * paramLimit.factor));
+            // then lower/upper for each input. Values get the same 0.005 rounding as the
+            // single-range setters before truncation.
+            rval.Add((ushort)((paramLimit.upperLimit * paramLimit.factor) + 0.005));
+            rval.Add((ushort)((paramLimit.lowerLimit * paramLimit.factor) + 0.005));
 
             paramLimit = systemConfig.extCtrlParam.Vin0to5VLimit;
-            rval.Add((ushort)(paramLimit.lowerLimit * paramLimit.factor));
-            rval.Add((ushort)(paramLimit.upperLimit * paramLimit.factor));
+            rval.Add((ushort)((paramLimit.lowerLimit * paramLimit.factor) + 0.005));
+            rval.Add((ushort)((paramLimit.upperLimit * paramLimit.factor) + 0.005));
 
             paramLimit = systemConfig.extCtrlParam.Vin0to10VLimit;
-            rval.Add((ushort)(paramLimit.lowerLimit * paramLimit.factor));
-            rval.Add((ushort)(paramLimit.upperLimit * paramLimit.factor));
+            rval.Add((ushort)((paramLimit.lowerLimit * paramLimit.factor) + 0.005));
+            rval.Add((ushort)((paramLimit.upperLimit * paramLimit.factor) + 0.005));
 
             paramLimit = systemConfig.extCtrlParam.Iin4to20mALimit;
-            rval.Add((ushort)(paramLimit.lowerLimit * paramLimit.factor));
-            rval.Add((ushort)(paramLimit.upperLimit * paramLimit.factor));
+            rval.Add((ushort)((paramLimit.lowerLimit * paramLimit.factor) + 0.005));
+            rval.Add((ushort)((paramLimit.upperLimit * paramLimit.factor) + 0.005));
 
             paramLimit = systemConfig.extCtrlParam.Fin0to10KHzLimit;
-            rval.Add((ushort)(paramLimit.lowerLimit * paramLimit.factor));
-            rval.Add((ushort)(paramLimit.upperLimit * paramLimit.factor));
+            rval.Add((ushort)((paramLimit.lowerLimit * paramLimit.factor) + 0.005));
+            rval.Add((ushort)((paramLimit.upperLimit * paramLimit.factor) + 0.005));
 
             return writeMultipleRegisterCommand(deviceAddress, EXTERNAL_INPUT_CALIB_BASE_REG, rval);
         }
