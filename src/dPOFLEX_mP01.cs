@@ -140,7 +140,7 @@ namespace TorsaZa
             if (deviceAddress < 0) return null;
 
             string tempStr = (modelStr.Length % 2 == 1) ? (modelStr + "\0") : (modelStr + "\0\0");
-            int regValueCount = tempStr.Length / 2;
+            int regValueCount = Math.Min(tempStr.Length / 2, DEVICE_MODEL_NUM_LEN);
 
             mDeviceAddress = deviceAddress;
             mRxdDataLength = 1;
@@ -186,9 +186,9 @@ namespace TorsaZa
             mDeviceAddress = deviceAddress;
             mRxdDataLength = 1;
 
-            // A terminator is added only when the string is shorter than 12 characters. Syrivik
+            // A terminator is added only when the string is shorter than 24 characters. Syrivik
             // strings are sent as they are.
-            if (snStr.Length < DEVICE_SERILAL_NUM_LEN)
+            if (snStr.Length < DEVICE_SERILAL_NUM_LEN * 2)
             {
                 snStr += (snStr.Length % 2 == 1) ? "\0" : "\0\0";
             }
