@@ -157,9 +157,9 @@ namespace TorsaZa
             if (deviceAddress < 0) return null;
 
             // Always appends at least one NUL to reach an even length. "ABC" becomes "ABC\0" and
-            // "AB" becomes "AB\0\0", both 2 registers.
+            // "AB" becomes "AB\0\0", both 2 registers. At most the 8 model registers are written.
             modelStr += (modelStr.Length % 2 == 1) ? "\0" : "\0\0";
-            int datalen = modelStr.Length / 2;
+            int datalen = Math.Min(modelStr.Length / 2, DEVICE_MODEL_NUM_LEN);
 
             mDeviceAddress = deviceAddress;
             mRxdDataLength = 1;
@@ -199,11 +199,15 @@ namespace TorsaZa
             mRxdDataLength = 1;
 
             // Padding happens once and only under 12 chars, so the register count follows the
-            // string: "SN123" makes 3 registers. At 12 chars or more nothing is added, and an odd
-            // length leaves its last character out of Length / 2.
+            // string: "SN123" makes 3 registers. At 12 chars or more only an odd length gets one
+            // NUL, so its last character still fills a register.
             if (snStr.Length < DEVICE_SERILAL_NUM_LEN)
             {
                 snStr += (snStr.Length % 2 == 1) ? "\0" : "\0\0";
+            }
+            else if (snStr.Length % 2 == 1)
+            {
+                snStr += "\0";
             }
 
             int datalen = snStr.Length / 2;
