@@ -21,7 +21,7 @@ namespace TorsaZa
         /// Tolerance used by isInteger, so a value such as 2.0000000001 left over from
         /// floating-point arithmetic still counts as a whole number.
         /// </summary>
-        private const double EPSILON = (double)1E-08;
+        private const double EPSILON = 1E-08;
         public static Language LanguageCode = Language.Chinese;
         public static Encoding SystemEncoding = Encoding.Default;
         public static string ConfigFolder = @".\config";

@@ -575,7 +575,7 @@ namespace TorsaZa
             offset += 2;
             // Two registers form one 32-bit count, high word first. For example 0x0001 then 0x0002
             // gives 65538.
-            runInfo.runCount = (uint)(double16Register * 65536 + registerValue(replyList, offset));
+            runInfo.runCount = double16Register * 65536 + registerValue(replyList, offset);
 
             offset += 2;
             // accumulated run time
@@ -609,7 +609,7 @@ namespace TorsaZa
             double16Register = registerValue(replyList, offset);
             offset += 2;
             // Same high-word-first 32-bit combination as the run count above.
-            runInfo.accumRunCount = (uint)(double16Register * 65536 + registerValue(replyList, offset));
+            runInfo.accumRunCount = double16Register * 65536 + registerValue(replyList, offset);
 
             offset += 2;
             // sensor velocity

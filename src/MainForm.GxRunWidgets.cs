@@ -328,7 +328,7 @@ namespace TorsaZa
             if (!isSerialCommPortOpened()) { return; }
 
             // note: 2017.03.30, Only allow set run speed parameter at speed control and none quantitative run mode ...
-            if ((int)AppSettings.mVelCtrlType != (int)AppSettings.VelocityType.Speed || (AppSettings.mRunMode == AppSettings.RunMode.Quantitative))
+            if (AppSettings.mVelCtrlType != AppSettings.VelocityType.Speed || (AppSettings.mRunMode == AppSettings.RunMode.Quantitative))
             {
                 MessageBoxEx.Show(this, TorsaZa.Properties.Resources.CannotSetSpeedUnderFlowRateControlMode, TorsaZa.Properties.Resources.Warning, MessageBoxButtons.OK);
                 return;

@@ -401,7 +401,7 @@ namespace TorsaZa
             }
             // Each entry is one CSV row, and the fields are read in a fixed order by the
             // post-incremented idx.
-            List<string> deviceItems = (List<string>)deviceConfigList[selectedIndex];
+            List<string> deviceItems = deviceConfigList[selectedIndex];
             if (deviceItems.Count < DEVICE_CONFIG_MIN_FIELDS)
             {
                 this.Invoke(updateHmiLogTextHandler,

@@ -444,12 +444,12 @@ namespace TorsaZa {
                         // valid address and function code (0x03, 0x06 or 0x10). Below 6 bytes
                         // nothing is discarded, so the next read can complete the header.
                         while (serialCommRxdBuf.Count >= 6) {
-                            byte addr = (byte)serialCommRxdBuf[0];
+                            byte addr = serialCommRxdBuf[0];
                             // Sometimes, 0xFF appears at the beginning.
                             bool addrValid = String.Compare(AppSettings.deviceConfig.addressMode, "GROUP", true) == 0 ||
                                 selectedPump.mPumpTypeId == PumpTypeID.dLSP501 ?
                                 addr == selectedPump.mGroupAddress : addr == selectedPump.mDeviceAddress;
-                            byte function = (byte)serialCommRxdBuf[1];
+                            byte function = serialCommRxdBuf[1];
                             bool functionValid = function == 0x03 || function == 0x06 || function == 0x10;
                             if (addrValid && functionValid)
                                 break;

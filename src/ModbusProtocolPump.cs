@@ -736,7 +736,7 @@ namespace TorsaZa
         {
             int volt = getRegisterValue(replyList, 0);
             // The raw value is in thousandths, so 2500 becomes 2.5.
-            return (double)volt / 1000.0;
+            return volt / 1000.0;
         }
 
         /// <summary>
@@ -767,7 +767,7 @@ namespace TorsaZa
         public override double parseCurrentLoopInputValue(List<byte> replyList)
         {
             // The raw value is in thousandths, so 12000 becomes 12.0.
-            return (double)(getRegisterValue(replyList, 0)) / 1000.0;
+            return getRegisterValue(replyList, 0) / 1000.0;
         }
         #endregion
 
@@ -1135,7 +1135,7 @@ namespace TorsaZa
 
             // The register holds hundredths, so 1234 is read back as 12.34. An all-0xFF value
             // counts as no reading and gives 0.
-            return ((double)(replyList[offset] * 0X100 + replyList[offset + 1]) * 0.01);
+            return ((replyList[offset] * 0X100 + replyList[offset + 1]) * 0.01);
         }
 
 

@@ -89,16 +89,15 @@ namespace TorsaZa
                 // depth.
                 resources.ApplyResources(item, item.Name);
 
-                ToolStripMenuItem menuStrip = (ToolStripMenuItem)item;
-                if (menuStrip.DropDownItems.Count > 0)
+                if (item.DropDownItems.Count > 0)
                 {
-                    for (int i = 0; i < menuStrip.DropDownItems.Count; i++)
+                    for (int i = 0; i < item.DropDownItems.Count; i++)
                     {
                         try
                         {
                             // Separators and other non-menu entries fail this cast; the error is
                             // logged and the loop moves on to the next entry.
-                            applyResources((ToolStripMenuItem)(menuStrip.DropDownItems[i]), resources);
+                            applyResources((ToolStripMenuItem)(item.DropDownItems[i]), resources);
                         }
                         catch (Exception e)
                         {

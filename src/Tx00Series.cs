@@ -534,9 +534,9 @@ namespace TorsaZa
             
             v = (ushort)((replyList[3 + 0] * 256) + replyList[4 + 0]);
             // Divides by a fixed 100 rather than by the stored factor.
-            upperLimit = ((double)v)/ 100.0;
+            upperLimit = v / 100.0;
             v = (ushort)((replyList[3 + 2] * 256) + replyList[4 + 2]);
-            lowerLimit = ((double)v) / 100.0;
+            lowerLimit = v / 100.0;
             return true;
         }
 
