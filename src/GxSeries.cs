@@ -55,7 +55,7 @@ namespace TorsaZa
         private const int gdRecipeNameRegNums = 6;
         private const int gdFluidNameRegNums = 6;        
         
-        private const int gfGsQuantModeRecipeRegNums = 6;
+        private const int gfGsQuantModeRecipeRegNums = 10;
         
         private const int recipeRegisterSizeMin = 6;
         /// <summary>

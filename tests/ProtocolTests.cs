@@ -38,6 +38,26 @@ namespace TorsaZa.Tests
         }
 
         [Fact]
+        public void GfQuantitativeRecipeWritesAndReadsBackItsTenRegisters()
+        {
+            GxSeries pump = GxSeries.instance();
+            var recipe = new BasePump.RecipeParameter { seriesName = "GF", runModeStr = "Quantitative", ctrlTypeStr = "FlowRate",
+                runCtrlActive = true, pumpHeadValue = 4, tubingValue = 2, flowRateValue = 250, flowRateUnit = "mL/min",
+                targetVolumeValue = 12.5, targetVolumeUnit = "mL", antidripAngle = 30 };
+            byte[] frame = pump.setRecipeCommand(1, ref recipe);
+            Assert.Equal(new byte[] { 0x01, 0x10, 0x00, 96, 0x00, 10, 20 }, frame.Take(7));
+            Assert.Equal(7 + 20 + 2, frame.Length);
+
+            List<byte> reply = Checksum.GetCrc16Full(new byte[] { 0x01, 0x03, 20 }.Concat(frame.Skip(7).Take(20)).ToArray(), true).ToList();
+            var back = new BasePump.RecipeParameter { data = new List<byte>() };
+            Assert.True(pump.parseRecipeCommand(reply, AppSettings.gfSerialModelName, ref back));
+            Assert.Equal((GxSeriesSettings.PumpHeadType)4, back.pumpHeadType);
+            Assert.Equal((250.0, "mL/min"), (back.flowRateValue, back.flowRateUnit));
+            Assert.Equal((12.5, "mL"), (back.targetVolumeValue, back.targetVolumeUnit));
+            Assert.Equal(30, back.antidripAngle);
+        }
+
+        [Fact]
         public void ReplyIsTakenOnlyWithItsCrc()
         {
             GxSeries pump = GxSeries.instance();
