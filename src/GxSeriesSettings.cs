@@ -78,11 +78,11 @@ namespace TorsaZa
             new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.DG15_24,   speedUpperLimit = MaxSpeed, modbusRegData = 11, str = "DG15-24"},
             new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.DG_6ROL,   speedUpperLimit = SpeedIu,  modbusRegData = 12, str = "DG(6)"},
             new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.DG_10ROL,  speedUpperLimit = SpeedIu,  modbusRegData = 13, str = "DG(10)"},
-            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.DG15_28,   speedUpperLimit = SpeedIu,  modbusRegData = 16, str = "DG15-28"},
-            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.PFH01,     speedUpperLimit = 350,           modbusRegData = 14, str = "PFH01" },
-            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.PFH02,     speedUpperLimit = 400,           modbusRegData = 15, str = "PFH02" },
-            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.DG15_48,   speedUpperLimit = SpeedIu,  modbusRegData = 16, str = "DG15-48"},
-            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.KZ25,      speedUpperLimit = MaxSpeed  ,    modbusRegData = 17, str = "KZ25"   },
+            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.DG15_28,   speedUpperLimit = SpeedIu,  modbusRegData = 14, str = "DG15-28"},
+            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.PFH01,     speedUpperLimit = 350,           modbusRegData = 15, str = "PFH01" },
+            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.PFH02,     speedUpperLimit = 400,           modbusRegData = 16, str = "PFH02" },
+            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.DG15_48,   speedUpperLimit = SpeedIu,  modbusRegData = 17, str = "DG15-48"},
+            new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.KZ25,      speedUpperLimit = MaxSpeed  ,    modbusRegData = 18, str = "KZ25"   },
             new GxSeriesSettings.PumpHeadConfig(){ type = PumpHeadType.NULL,      speedUpperLimit = MaxSpeed,      modbusRegData = 0,  str = "---"    },
         };
         /// <summary>
