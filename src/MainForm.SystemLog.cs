@@ -103,7 +103,7 @@ namespace TorsaZa
             // "Jan 05, 2024 13:04:09" style otherwise.
             String nowString = (AppSettings.languageSetting == AppSettings.Language.Chinese) ?
                 now.ToString("yyyy/MM/dd HH:mm:ss",
-                    CultureInfo.CreateSpecificCulture("cn-ZH")) :
+                    CultureInfo.CreateSpecificCulture("zh-CN")) :
                 now.ToString("MMM dd, yyyy HH:mm:ss",
                     CultureInfo.CreateSpecificCulture("en-US"));
 
@@ -499,8 +499,8 @@ namespace TorsaZa
 
             }
 
-            // Return if system has no log
-            if (logTotal == 0) return true;
+            // Return if system has no log, or if the reset or the count failed
+            if (logTotal == 0) return result;
 
             // Adjust the log read count to max log read upper limit
             logTotal = Math.Min(logTotal, this.gdx00SystemLogUpperLimit);

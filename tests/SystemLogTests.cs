@@ -65,6 +65,25 @@ namespace TorsaZa.Tests
         }
 
         [Fact]
+        public void ReadThatThePumpDoesNotAnswerSaysItFailed()
+        {
+            using (FormHarness ui = OpenLogTab())
+            {
+                AppSettings.deviceAddress = 2;
+                try
+                {
+                    ui.Call("btnReadSystemLog_Click");
+                }
+                finally
+                {
+                    AppSettings.deviceAddress = 1;
+                }
+                Assert.Empty(ShownDates(ui));
+                Assert.StartsWith(Properties.Resources.Failed + ".", Assert.Single(ui.Messages));
+            }
+        }
+
+        [Fact]
         public void CancelStopsTheReadAndSaysSo()
         {
             using (FormHarness ui = OpenLogTab())
