@@ -331,6 +331,7 @@ namespace TorsaZa {
                             // writeSucceeded still false.
                             currentPackageCount--;/// Current frame write fail, send it again.
                             writeSucceeded = false;
+                            isLastPackage = false;
                             if (++sendCount > 5)
                             {
                                 break;
@@ -343,9 +344,8 @@ namespace TorsaZa {
                         // The progress scale uses FW_UPDATE_NEXT_FRAME_DELAY as its full value
                         // here and in the Modbus path.
                         progBarFirmwareUpdate.Value = FW_UPDATE_NEXT_FRAME_DELAY * currentPackageCount / nCountPackages;
-                        // The loop stops only on the last package, on cancel, or after too many
-                        // retries. If the last package fails, isLastPackage stays set and the
-                        // retry pass also ends the loop.
+                        // The loop stops only on the last package sent with success, on cancel,
+                        // or after too many retries.
                         if (isLastPackage) {
                             btnCancelFirmwareUpdating.Visible = false;
                             if (writeSucceeded) {
